@@ -12,7 +12,6 @@ public class GameTests
 
 	public GameTests()
 	{
-		spawnBullets.type = "Vortex";
 		Scenes.Register();
 		Engine.Load("scene0");
 		Scenes.Play("1");
@@ -146,6 +145,7 @@ public class GameTests
 		Assert.Empty(Calls(30));
 
 		Engine.Load("scene0");
+		Kill();
 		Until(() => Enemy != null);
 		GameObject.FindGameObjectWithTag("Player").GetComponent<playerHealth>().damage = 100;
 		Until(() => Engine.Scene == "Scene1");
@@ -153,6 +153,8 @@ public class GameTests
 		Assert.Equal("Scene1", Engine.Scene);
 		Scenes.Play("1 Jump");
 		Assert.Contains("scene0 Score: 0 ", Scenes.Play("1"));
+		Until(() => Enemy != null);
+		AssertCalls(1);
 	}
 
 	[Fact]
@@ -193,5 +195,38 @@ public class GameTests
 		Assert.Equal(0, instructions.position.z);
 		Scenes.Play("2");
 		Assert.True(instructions.position.z < 0);
+	}
+
+	[Fact]
+	public void PointPickupHomesInOnThePlayerAndAddsItsPoints()
+	{
+		int points = Scenes.Find<pointPickupManager>().points;
+		Until(() => GameObject.FindGameObjectWithTag("pointPickup") == null);
+		Assert.Equal("Score: " + points, Scenes.Find<Text>().text);
+	}
+
+	[Fact]
+	public void PlayerStaysWithinBoundsAndComesBack()
+	{
+		var player = GameObject.FindGameObjectWithTag("Player").transform;
+		var move = Scenes.Find<playerMove>();
+		Scenes.Play("30 Horizontal=0.3 Vertical=0.3");
+		Assert.InRange(player.position.x, -move.xBound, 3 - move.xBound);
+		Assert.InRange(player.position.z, -move.zBound, 3 - move.zBound);
+		Scenes.Play("30 Horizontal=-0.3 Vertical=-0.3");
+		Assert.InRange(player.position.x, move.xBound - 3, move.xBound);
+		Assert.InRange(player.position.z, move.zBound - 3, move.zBound);
+	}
+
+	[Fact]
+	public void MissedPickupAndInstructionsLeaveAtTheWall()
+	{
+		Scenes.Find<playerHealth>().damage = 0;
+		Kill();
+		Scenes.Play("5 Horizontal=-0.1");
+		var pickup = GameObject.FindGameObjectWithTag("pickup").transform;
+		Until(() => GameObject.FindGameObjectWithTag("pickup") == null);
+		Assert.True(pickup.position.z < -19);
+		Assert.Null(GameObject.FindGameObjectWithTag("instructions"));
 	}
 }

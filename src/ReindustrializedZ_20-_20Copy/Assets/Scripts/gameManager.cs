@@ -13,12 +13,15 @@ public class gameManager : MonoBehaviour {
     private static bool gameOver;
     private static float bulletSpeed;
     private int enemyCount;
+    private static gameManager current;
 
     // Use this for initialization
     void Start () {
         gameOver = false;
         enemyDead = true;
         bulletSpeed = 0.08f;
+        spawnBullets.type = "Vortex";
+        current = this;
 
     }
 
@@ -45,6 +48,7 @@ public class gameManager : MonoBehaviour {
 
     public static void ScoreAdd(int num)
     {
+        current.AddToScore(num);
     }
 
     public static bool GameOver()

@@ -24,7 +24,7 @@ public class instructionsMove : MonoBehaviour {
 
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag == "wall")
+        if (col.gameObject.tag == "Wall")
         {
             Destroy(gameObject);
         }

@@ -14,7 +14,7 @@ public class pickupManager : MonoBehaviour {
     }
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag == "wall")
+        if (col.gameObject.tag == "Wall")
         {
             Destroy(gameObject);
         }

@@ -27,16 +27,16 @@ public class playerMove : MonoBehaviour {
 		float zMove = Input.GetAxis ("Vertical");
 		Vector3 movement;
 
-		if (transform.position.x + xMove > xBound) {
+		if (transform.position.x - xMove * speed > xBound) {
 			xMove = 0;
 		}
-		if (transform.position.x + xMove < -xBound) {
+		if (transform.position.x - xMove * speed < -xBound) {
 			xMove = 0;
 		}
-		if (transform.position.z + zMove > zBound) {
+		if (transform.position.z - zMove * speed > zBound) {
 			zMove = 0;
 		}
-		if (transform.position.z + zMove < -zBound) {
+		if (transform.position.z - zMove * speed < -zBound) {
 			zMove = 0;
 		}
 		movement = new Vector3 (-xMove, 0, -zMove);

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public class pointPickupManager : MonoBehaviour {
     private GameObject player;
     public float speed = 1.0f;
+    public int points = 100;
 	// Use this for initialization
 	void Start () {
 
@@ -20,6 +21,7 @@ public class pointPickupManager : MonoBehaviour {
     {
         if (col.gameObject.tag == "Player")
         {
+            gameManager.ScoreAdd(points);
             Destroy(gameObject);
         }
     }
