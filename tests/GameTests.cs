@@ -68,7 +68,9 @@ public class GameTests
 		Assert.Null(Enemy);
 		Scenes.Play("1");
 		Assert.NotNull(Enemy);
+		float z = Enemy.transform.position.z;
 		AssertCalls(1);
+		Assert.Equal(z - Enemy.GetComponent<enemyManager>().moveDistance, Enemy.transform.position.z);
 	}
 
 	[Fact]
@@ -80,7 +82,7 @@ public class GameTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("playerBullet"));
 		Until(() => Enemy != null);
 		var enemy = Enemy.GetComponent<enemyManager>();
-		Scenes.Play("5 Fire1");
+		Scenes.Play("30 Fire1"); // half a second at shootSpeed 10 a second
 		var bullet = GameObject.FindGameObjectsWithTag("playerBullet");
 		Assert.Equal(5, bullet.Length);
 		float z = bullet[0].transform.position.z;
@@ -95,6 +97,7 @@ public class GameTests
 	{
 		Scenes.Find<playerHealth>().damage = 0;
 		Until(() => Enemy != null);
+		Scenes.Play("30");
 		var at = Enemy.transform.position;
 		string score = Scenes.Find<Text>().text;
 		Kill();

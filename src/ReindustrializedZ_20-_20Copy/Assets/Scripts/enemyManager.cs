@@ -13,7 +13,8 @@ public class enemyManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-
+        originX = transform.position.z;
+        move = true;
 	}
 
     void OnCollisionEnter(Collision col)
@@ -45,6 +46,10 @@ public class enemyManager : MonoBehaviour {
     {
         Vector3 movement = new Vector3(0, 0, -moveSpeed);
         transform.Translate(movement, Space.World);
+        if (originX - transform.position.z >= moveDistance)
+        {
+            move = false;
+        }
 
 
     }

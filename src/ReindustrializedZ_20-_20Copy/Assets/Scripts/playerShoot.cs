@@ -20,9 +20,9 @@ public class playerShoot : MonoBehaviour {
             ShootBullets(tier);
             count++;
         }
-        if (count == 1)
+        else if (count > 0 && ++count * Time.deltaTime * shootSpeed >= 1)
         {
-            count--;
+            count = 0;
         }
 	}
 
