@@ -9,11 +9,11 @@ public class enemyManager : MonoBehaviour {
     private bool shoot;
     private bool move;
     public int moveDistance=10;
-    private float originX;
+    private float originZ;
 
     // Use this for initialization
     void Start () {
-        originX = transform.position.z;
+        originZ = transform.position.z;
         move = true;
 	}
 
@@ -46,7 +46,7 @@ public class enemyManager : MonoBehaviour {
     {
         Vector3 movement = new Vector3(0, 0, -moveSpeed);
         transform.Translate(movement, Space.World);
-        if (originX - transform.position.z >= moveDistance)
+        if (originZ - transform.position.z >= moveDistance)
         {
             move = false;
         }
