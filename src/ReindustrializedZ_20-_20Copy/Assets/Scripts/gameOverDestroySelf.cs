@@ -10,8 +10,7 @@ public class gameOverDestroySelf : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        bool gameOver = gameManager.GameOver();
-		if (gameOver)
+		if (gameManager.GameOver())
         {
             Destroy(gameObject);
         }
