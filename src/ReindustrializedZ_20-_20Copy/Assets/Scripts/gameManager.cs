@@ -5,7 +5,7 @@ public class gameManager : MonoBehaviour {
     private int score = -1000;
     public GameObject spawnPt;
     public GameObject enemy1;
-    public UnityEngine.UI.Text scoreDisplay;
+    public Text scoreDisplay;
     public float spawnDelay = 3.2f;
     public GameObject enemySpawn;
     private GameObject enemy;
